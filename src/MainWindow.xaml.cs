@@ -287,12 +287,13 @@ namespace Monster_Generator_2
                 List<string> percept2raw2 = new List<string>();
                 percept2raw2.AddRange(percept2raw);
                 // Only the exact token "Perception" matches among these removals. Joining what is
-                // left gives "+5", and Convert.ToInt32 accepts a leading plus sign.
+                // left gives "+5", and Int32.TryParse accepts a leading plus sign. With no number
+                // left, such as "Perception" alone, the bonus is 0.
                 percept2raw2.Remove(" ");
                 percept2raw2.Remove("+");
                 percept2raw2.Remove("Perception");
                 string percept3 = string.Join("", percept2raw2.ToArray());
-                percept2 = Convert.ToInt32(percept3);
+                Int32.TryParse(percept3, out percept2);
             }
             else
             {
@@ -1823,7 +1824,8 @@ namespace Monster_Generator_2
             }
 
 
-            if (chall.Text == "")
+            // A rating that doesn't parse, or is negative, is drawn anew as if the box were empty.
+            if (chall.Text == "" || Decimal.TryParse(chall.Text, out _) == false || Convert.ToDecimal(chall.Text) < 0)
             {
                 int num4 = rnd.Next(0, 30);
                 chall.Text = Convert.ToString(num4);
