@@ -54,7 +54,9 @@ namespace Monster_Generator_2
             // error block of the page.
             List<string> PresentErrors = new List<string>();
             bool defaultsize = false;
-            if (msize.Text == "")
+            // The hit die is read by the selected size's position, so typed text that is none of
+            // the sizes falls back to Medium as an empty box does.
+            if (msize.Text == "" || msize.SelectedIndex == -1)
             {
                 msize.Text = "Medium";
                 defaultsize = true;
