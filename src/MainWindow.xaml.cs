@@ -215,16 +215,16 @@ namespace Monster_Generator_2
             string[] sizetable = File.ReadAllLines("SizeTable.txt");
             // Reads the line of SizeTable.txt at the selected size's position in the list. The
             // value is used as a die size.
-            double tinyp = Convert.ToDouble(sizetable[msize.SelectedIndex]);
+            double hitdie = Convert.ToDouble(sizetable[msize.SelectedIndex]);
             // Average roll of a die with that many faces: a d8 gives 4.5.
-            double meanpowder = (1 + tinyp) / 2;
+            double hitdieaverage = (1 + hitdie) / 2;
             // Hit points are the HP score times the die average, plus the CON modifier once per
             // die. With an HP score of 12, a d8 and CON +2: 12 × 4.5 + 2 × 12 = 78.
-            int strmod = Convert.ToInt32(((Convert.ToDecimal(meanpowder) * monstersstats["HP"]) + (monsternumstat["CON"]) * monstersstats["HP"]));
+            int hitpoints = Convert.ToInt32(((Convert.ToDecimal(hitdieaverage) * monstersstats["HP"]) + (monsternumstat["CON"]) * monstersstats["HP"]));
             // The HP entry changes from the raw score to the computed hit points. Later lookups of
             // "HP" read this value.
             monstersstats.Remove("HP");
-            monstersstats.Add("HP", strmod);
+            monstersstats.Add("HP", hitpoints);
 
 
 
@@ -233,14 +233,14 @@ namespace Monster_Generator_2
 
             // Cubic fit from challenge rating to damage per round. For CR 5: −0.6125 + 3.47 +
             // 18.172 + 3.8234 ≈ 24.85.
-            double intPH1 = -0.0049 * (chall1 * chall1 * chall1) + 0.1388 * (chall1 * chall1) + 3.6344 * chall1 + 3.8234;
+            double dmgCurve = -0.0049 * (chall1 * chall1 * chall1) + 0.1388 * (chall1 * chall1) + 3.6344 * chall1 + 3.8234;
             Random rndstatDone = new Random();
             // Allows ±10%. For CR 5 the bounds are 22 and 27, so Next yields 22 to 26.
-            double intPH2 = intPH1 - intPH1 * 0.1;
-            int intPH3 = Convert.ToInt32(intPH2);
-            double intPH4 = intPH1 + intPH1 * 0.1;
-            int intPH5 = Convert.ToInt32(intPH4);
-            double HPmax1 = (rndstatDone.Next(intPH3, intPH5));
+            double dmgLow1 = dmgCurve - dmgCurve * 0.1;
+            int dmgLow = Convert.ToInt32(dmgLow1);
+            double dmgHigh1 = dmgCurve + dmgCurve * 0.1;
+            int dmgHigh = Convert.ToInt32(dmgHigh1);
+            double dmgRoll = rndstatDone.Next(dmgLow, dmgHigh);
 
 
 
@@ -253,12 +253,12 @@ namespace Monster_Generator_2
             {
                 // With multiattack each hit deals half, so two hits match the same per-round
                 // damage.
-                dmgatk1a = Convert.ToInt32(HPmax1 / 2);
+                dmgatk1a = Convert.ToInt32(dmgRoll / 2);
                 multi = true;
             }
             else
             {
-                dmgatk1a = Convert.ToInt32(HPmax1);
+                dmgatk1a = Convert.ToInt32(dmgRoll);
             }
 
 
@@ -734,8 +734,8 @@ namespace Monster_Generator_2
             template = template.Replace("{sensesvar}", monsterSenses);
 
             // Shows the rating as a fraction, so 0.5 appears as 1/2.
-            string censusix = new Mehroz.Fraction(Convert.ToDouble(chall.Text)).ToString();
-            template = template.Replace("{crvar}", censusix);
+            string crfraction = new Mehroz.Fraction(Convert.ToDouble(chall.Text)).ToString();
+            template = template.Replace("{crvar}", crfraction);
             template = template.Replace("{monsternamevar}", mname.Text);
             template = template.Replace("{monstersizevar}", msize.Text);
             template = template.Replace("{monstertypevar}", monstertype);
