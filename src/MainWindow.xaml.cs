@@ -788,17 +788,17 @@ namespace Monster_Generator_2
             string adjectives = writeLines[1];
             string[] adj1 = adjectives.Split(',');
             int adj2 = adj1.Length;
-            string brands = writeLines[2];
-            string[] brand1 = brands.Split(',');
-            int brand2 = brand1.Length;
+            string nouns = writeLines[2];
+            string[] noun1 = nouns.Split(',');
+            int noun2 = noun1.Length;
 
             int adj3 = rnd.Next(0,adj2);
-            int brand3 = rnd.Next(0, brand2);
+            int noun3 = rnd.Next(0, noun2);
             string adj4 = adj1[adj3];
-            string brand4 = brand1[brand3].ToLower();
+            string noun4 = noun1[noun3].ToLower();
             // The name is an adjective followed by a lowercased second word. The same adjective is
             // reused for attack 1's name.
-            string combination = adj4 + brand4;
+            string combination = adj4 + noun4;
 
             mname.Text = combination;
 
@@ -1199,9 +1199,9 @@ namespace Monster_Generator_2
             int weap03 = rnd.Next(0, weap02);
             string weap04 = weap01[weap03];
             // Attack 2 draws its own adjective instead of reusing the monster's.
-            int brand5 = rnd.Next(0, adj2);
-            string brand6 = adj1[brand5];
-            string weap05 = brand6 + weap04;
+            int adj5 = rnd.Next(0, adj2);
+            string adj6 = adj1[adj5];
+            string weap05 = adj6 + weap04;
             attack2name.Text = weap05;
 
             string weaptypez00 = writeLines[53];
@@ -1314,15 +1314,15 @@ namespace Monster_Generator_2
             string adjectives = writeLines[1];
             string[] adj1 = adjectives.Split(',');
             int adj2 = adj1.Length;
-            string brands = writeLines[2];
-            string[] brand1 = brands.Split(',');
-            int brand2 = brand1.Length;
+            string nouns = writeLines[2];
+            string[] noun1 = nouns.Split(',');
+            int noun2 = noun1.Length;
 
             int adj3 = rnd.Next(0, adj2);
-            int brand3 = rnd.Next(0, brand2);
+            int noun3 = rnd.Next(0, noun2);
             string adj4 = adj1[adj3];
-            string brand4 = brand1[brand3].ToLower();
-            string combination = adj4 + brand4;
+            string noun4 = noun1[noun3].ToLower();
+            string combination = adj4 + noun4;
 
             mname.Text = combination;
 
@@ -1693,9 +1693,9 @@ namespace Monster_Generator_2
             int weap02 = weap01.Length;
             int weap03 = rnd.Next(0, weap02);
             string weap04 = weap01[weap03];
-            int brand5 = rnd.Next(0, adj2);
-            string brand6 = adj1[brand5];
-            string weap05 = brand6 + weap04;
+            int adj5 = rnd.Next(0, adj2);
+            string adj6 = adj1[adj5];
+            string weap05 = adj6 + weap04;
             attack2name.Text = weap05;
 
             string weaptypez00 = writeLines[53];
@@ -1778,15 +1778,15 @@ namespace Monster_Generator_2
             string adjectives = writeLines[1];
             string[] adj1 = adjectives.Split(',');
             int adj2 = adj1.Length;
-            string brands = writeLines[2];
-            string[] brand1 = brands.Split(',');
-            int brand2 = brand1.Length;
+            string nouns = writeLines[2];
+            string[] noun1 = nouns.Split(',');
+            int noun2 = noun1.Length;
 
             int adj3 = rnd.Next(0, adj2);
-            int brand3 = rnd.Next(0, brand2);
+            int noun3 = rnd.Next(0, noun2);
             string adj4 = adj1[adj3];
-            string brand4 = brand1[brand3].ToLower();
-            string combination = adj4 + brand4;
+            string noun4 = noun1[noun3].ToLower();
+            string combination = adj4 + noun4;
             if (mname.Text == "")
             {
                 mname.Text = combination;
@@ -2241,9 +2241,9 @@ namespace Monster_Generator_2
                 int weap02 = weap01.Length;
                 int weap03 = rnd.Next(0, weap02);
                 string weap04 = weap01[weap03];
-                int brand5 = rnd.Next(0, adj2);
-                string brand6 = adj1[brand5];
-                string weap05 = brand6 + weap04;
+                int adj5 = rnd.Next(0, adj2);
+                string adj6 = adj1[adj5];
+                string weap05 = adj6 + weap04;
                 attack2name.Text = weap05;
             }
 
