@@ -115,7 +115,6 @@ namespace Monster_Generator_2
 
             //make stats here
             double chall1 = Convert.ToDouble(chall.Text);
-            GeneratedM Generated2 = new GeneratedM(chall1);
             double totalstats = GeneratedM.Totals(chall1);
             double totalstatz = totalstats;
             // Eight slots for the drawn stat scores. The starting values are overwritten before
@@ -149,7 +148,7 @@ namespace Monster_Generator_2
             // the rounded total.
             mustbe = totalstatz - (GeneratedAbil[0] + GeneratedAbil[1] + GeneratedAbil[2] + GeneratedAbil[3] + GeneratedAbil[4] + GeneratedAbil[5] + GeneratedAbil[6]);
             double mustbeinteger = Math.Round(mustbe, 0);
-            GeneratedAbil[7] = (double)mustbeinteger;
+            GeneratedAbil[7] = mustbeinteger;
 
 
             // Sorts ascending, so index 7 holds the highest score and index 0 the lowest. The
@@ -191,21 +190,13 @@ namespace Monster_Generator_2
             // Modifiers under the same keys, built from the same sorted positions as the raw
             // scores.
             Dictionary<string, decimal> monsternumstat = new Dictionary<string, decimal>();
-            string hp2 = statrank1.Text;
-            monsternumstat.Add(hp2, monstermstat[7]);
-            string ac2 = statrank2.Text;
+            monsternumstat.Add(hp, monstermstat[7]);
             monsternumstat.Add(ac, monstermstat[6]);
-            string str2 = statrank3.Text;
             monsternumstat.Add(str, monstermstat[5]);
-            string dex2 = statrank4.Text;
             monsternumstat.Add(dex, monstermstat[4]);
-            string con2 = statrank5.Text;
             monsternumstat.Add(con, monstermstat[3]);
-            string intel2 = statrank6.Text;
             monsternumstat.Add(intel, monstermstat[2]);
-            string wis2 = statrank7.Text;
             monsternumstat.Add(wis, monstermstat[1]);
-            string cha2 = statrank8.Text;
             monsternumstat.Add(cha, monstermstat[0]);
             //two separate dictionaries for the stats, one that has numbers used for findng modifiers,
             //the other that is ints used for use in the "create" function for stats
@@ -272,14 +263,13 @@ namespace Monster_Generator_2
             int intD3 = Convert.ToInt32(intD2);
             double intD4 = intD1 + intD1 * 0.1;
             int intD5 = Convert.ToInt32(intD4);
-            int attdmg = (Convert.ToInt32(rndstatDone.Next(intD3, intD5)));
+            int attdmg = rndstatDone.Next(intD3, intD5);
 
             int percept2;
             // Looks for an entry in the skills text such as "+5 Perception" and takes its number
             // as the Perception bonus.
             if (skills.Text.Contains("Perception") == true)
             {
-                string skilltext = skills.Text;
                 // Entries are comma-separated. An entry after a comma keeps its leading space, so
                 // splitting on spaces gives "", "+5", "Perception".
                 string[] skillsplit = skills.Text.Split(',');
@@ -543,7 +533,7 @@ namespace Monster_Generator_2
                         // dice expression is close to that average but is not always exactly equal
                         // to it.
                         attack12 = attack12.Replace("{atkdmgvar}", Convert.ToString(dmgatk1a));
-                        attack12 = attack12.Replace("{atkdicevar}", Convert.ToString(diceroll));
+                        attack12 = attack12.Replace("{atkdicevar}", diceroll);
                         attack12 = attack12.Replace("{atkdmgtypevar}", attack1type1);
                         if (attack1mr.IsChecked == true)
                         {
@@ -563,7 +553,7 @@ namespace Monster_Generator_2
                         attack10 = attack10.Replace("{tohitvar}", tohit1.Text);
                         attack10 = attack10.Replace("{rangevar}", range1.Text);
                         attack10 = attack10.Replace("{atkdmgvar}", Convert.ToString(dmgatk1a));
-                        attack10 = attack10.Replace("{atkdicevar}", Convert.ToString(diceroll));
+                        attack10 = attack10.Replace("{atkdicevar}", diceroll);
                         attack10 = attack10.Replace("{atkdmgtypevar}", attack1type1);
                         if (attack1mr.IsChecked == true)
                         {
@@ -670,7 +660,7 @@ namespace Monster_Generator_2
                         attack12 = attack12.Replace("{mainstat}", sg[0]);
                         attack12 = attack12.Replace("{rangevar}", range2.Text);
                         attack12 = attack12.Replace("{atkdmgvar}", Convert.ToString(attdmg));
-                        attack12 = attack12.Replace("{atkdicevar}", Convert.ToString(diceroll));
+                        attack12 = attack12.Replace("{atkdicevar}", diceroll);
                         attack12 = attack12.Replace("{atkdmgtypevar}", attack2type1);
                         if (attack2mr.IsChecked == true)
                         {
@@ -691,7 +681,7 @@ namespace Monster_Generator_2
                         attack10 = attack10.Replace("{tohitvar}", tohit2.Text);
                         attack10 = attack10.Replace("{rangevar}", range2.Text);
                         attack10 = attack10.Replace("{atkdmgvar}", Convert.ToString(attdmg));
-                        attack10 = attack10.Replace("{atkdicevar}", Convert.ToString(diceroll));
+                        attack10 = attack10.Replace("{atkdicevar}", diceroll);
                         attack10 = attack10.Replace("{atkdmgtypevar}", attack2type1);
                         if (attack2mr.IsChecked == true)
                         {
@@ -729,7 +719,7 @@ namespace Monster_Generator_2
             //finally replace all text
             string monsterSenses = "";
             if (senses.Text != "")
-                monsterSenses = $"{senses.Text}{", "}";
+                monsterSenses = $"{senses.Text}, ";
 
             template = template.Replace("{sensesvar}", monsterSenses);
 
