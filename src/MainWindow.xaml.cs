@@ -170,34 +170,34 @@ namespace Monster_Generator_2
             // and rank 8 the lowest. Dictionary.Add throws ArgumentException if two boxes hold the
             // same label.
             Dictionary<string, int> monstersstats = new Dictionary<string, int>();
-            string hp = statrank1.Text;
-            monstersstats.Add(hp, monsterstat[7]);
-            string ac = statrank2.Text;
-            monstersstats.Add(ac, monsterstat[6]);
-            string str = statrank3.Text;
-            monstersstats.Add(str, monsterstat[5]);
-            string dex = statrank4.Text;
-            monstersstats.Add(dex, monsterstat[4]);
-            string con = statrank5.Text;
-            monstersstats.Add(con, monsterstat[3]);
-            string intel = statrank6.Text;
-            monstersstats.Add(intel, monsterstat[2]);
-            string wis = statrank7.Text;
-            monstersstats.Add(wis, monsterstat[1]);
-            string cha = statrank8.Text;
-            monstersstats.Add(cha, monsterstat[0]);
+            string rank1 = statrank1.Text;
+            monstersstats.Add(rank1, monsterstat[7]);
+            string rank2 = statrank2.Text;
+            monstersstats.Add(rank2, monsterstat[6]);
+            string rank3 = statrank3.Text;
+            monstersstats.Add(rank3, monsterstat[5]);
+            string rank4 = statrank4.Text;
+            monstersstats.Add(rank4, monsterstat[4]);
+            string rank5 = statrank5.Text;
+            monstersstats.Add(rank5, monsterstat[3]);
+            string rank6 = statrank6.Text;
+            monstersstats.Add(rank6, monsterstat[2]);
+            string rank7 = statrank7.Text;
+            monstersstats.Add(rank7, monsterstat[1]);
+            string rank8 = statrank8.Text;
+            monstersstats.Add(rank8, monsterstat[0]);
 
             // Modifiers under the same keys, built from the same sorted positions as the raw
             // scores.
             Dictionary<string, decimal> monsternumstat = new Dictionary<string, decimal>();
-            monsternumstat.Add(hp, monstermstat[7]);
-            monsternumstat.Add(ac, monstermstat[6]);
-            monsternumstat.Add(str, monstermstat[5]);
-            monsternumstat.Add(dex, monstermstat[4]);
-            monsternumstat.Add(con, monstermstat[3]);
-            monsternumstat.Add(intel, monstermstat[2]);
-            monsternumstat.Add(wis, monstermstat[1]);
-            monsternumstat.Add(cha, monstermstat[0]);
+            monsternumstat.Add(rank1, monstermstat[7]);
+            monsternumstat.Add(rank2, monstermstat[6]);
+            monsternumstat.Add(rank3, monstermstat[5]);
+            monsternumstat.Add(rank4, monstermstat[4]);
+            monsternumstat.Add(rank5, monstermstat[3]);
+            monsternumstat.Add(rank6, monstermstat[2]);
+            monsternumstat.Add(rank7, monstermstat[1]);
+            monsternumstat.Add(rank8, monstermstat[0]);
             //two separate dictionaries for the stats, one that has numbers used for findng modifiers,
             //the other that is ints used for use in the "create" function for stats
 
